@@ -163,14 +163,14 @@ internal partial class Module1 {
             *(int*)p_lrad = *(int*)p_lrad | -4194304;
         }
         else {
-            *(int*)p_lrad = *(int*)p_lrad & -32769;
+            *(int*)p_lrad = *(int*)p_lrad & 4194303;
         }
         *(int*)((byte*)p_lrad + 4) = (*(short*)((byte*)p_irad + 2) & 32767) << 7;
         if ((*(short*)((byte*)p_irad + 2) & 32768) != 0) {
             *(int*)((byte*)p_lrad + 4) = *(int*)((byte*)p_lrad + 4) | -4194304;
         }
         else {
-            *(int*)((byte*)p_lrad + 4) = *(int*)((byte*)p_lrad + 4) & -32769;
+            *(int*)((byte*)p_lrad + 4) = *(int*)((byte*)p_lrad + 4) & 4194303;
         }
     }
     
@@ -184,7 +184,7 @@ internal partial class Module1 {
         lrad *= 3660;
         short degrees;
         ushort fraction = (ushort)(lrad & 65535);
-        degrees = (short)(lrad >> 16);
+        degrees = (short)(lrad / 65536);
         if ((lrad & int.MinValue) != 0) {
             fraction = (ushort)(-fraction);
         }
