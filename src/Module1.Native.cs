@@ -34,7 +34,7 @@ internal partial class Module1 {
     /// Mode 0 reads the third field as seconds, mode 1 as hundredths of a minute. The result is a
     /// non-negative magnitude; the caller applies the hemisphere letter.
     /// </summary>
-    internal static unsafe void dw(lat_long* ll, short mode, double* rad) {
+    internal static unsafe void lat_long_to_radians(lat_long* ll, short mode, double* rad) {
         double minutes = *(short*)((byte*)ll + 2);
         if (mode == 0)
             minutes = minutes + *(short*)((byte*)ll + 4) / 60.0;
@@ -46,7 +46,7 @@ internal partial class Module1 {
     /// Rounds the magnitude to the nearest unit of the third field before splitting it, so a
     /// rounded-up unit carries into the minutes and degrees. The hemisphere letter is left as it is.
     /// </summary>
-    internal static unsafe void dz(lat_long* ll, double rad, short mode) {
+    internal static unsafe void radians_to_lat_long(lat_long* ll, double rad, short mode) {
         int units_per_minute;
         if (mode == 0)
             units_per_minute = 60;

@@ -88,8 +88,8 @@ internal partial class Module1 {
     }
     
     internal static unsafe void geo_to_radians_pos(geo_position* geo, d_rad_pos* rad, short mode) {
-        dw(((lat_long*)(geo)), mode, ((double*)(rad)));
-        dw(((lat_long*)((byte*)geo + 8)), mode, ((double*)((byte*)rad + 8)));
+        lat_long_to_radians(((lat_long*)(geo)), mode, ((double*)(rad)));
+        lat_long_to_radians(((lat_long*)((byte*)geo + 8)), mode, ((double*)((byte*)rad + 8)));
         // The hemisphere letter is applied after conversion: 'S' negates latitude and 'E' negates
         // longitude, so north and west come out positive.
         if (*(sbyte*)((byte*)geo + 6) == 83) {
@@ -122,13 +122,13 @@ internal partial class Module1 {
             latHemisphere = 78;
         else latHemisphere = 83;
         *(sbyte*)((byte*)ll + 6) = latHemisphere;
-        dz(((lat_long*)(ll)), *((double*)(p_pos)), mode);
+        radians_to_lat_long(((lat_long*)(ll)), *((double*)(p_pos)), mode);
         sbyte lonHemisphere;
         if (*(double*)((byte*)p_pos + 8) >= 0)
             lonHemisphere = 87;
         else lonHemisphere = 69;
         *(sbyte*)((byte*)ll + 14) = lonHemisphere;
-        dz(((lat_long*)((byte*)ll + 8)), *(double*)((byte*)p_pos + 8), mode);
+        radians_to_lat_long(((lat_long*)((byte*)ll + 8)), *(double*)((byte*)p_pos + 8), mode);
     }
     
     /// <summary>
