@@ -2,51 +2,51 @@ internal partial class Module1 {
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="fabs", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double fabs(double p0);
+    public static extern double fabs(double x);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="memset", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern unsafe void* memset(void* p0, int p1, uint p2);
+    public static extern unsafe void* memset(void* dest, int c, uint count);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="sin", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double sin(double p0);
+    public static extern double sin(double x);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="cos", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double cos(double p0);
+    public static extern double cos(double x);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="acos", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double acos(double p0);
+    public static extern double acos(double x);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="memcpy", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
+    public static extern unsafe void* memcpy(void* dest, void* src, uint count);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="sqrt", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double sqrt(double p0);
+    public static extern double sqrt(double x);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="atan", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double atan(double p0);
+    public static extern double atan(double x);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="atol", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern unsafe int atol(sbyte* p0);
+    public static extern unsafe int atol(sbyte* str);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="strlen", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern unsafe uint strlen(sbyte* p0);
+    public static extern unsafe uint strlen(sbyte* str);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="labs", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern int labs(int p0);
+    public static extern int labs(int n);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint="fmod", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity()]
-    public static extern double fmod(double p0, double p1);
+    public static extern double fmod(double x, double y);
 
     /// <summary>
     /// Clearing bit 31 gives the absolute value in place, and -0 becomes +0.
