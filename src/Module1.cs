@@ -53,7 +53,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void clear_float_sign(float* num) {
         uint* bits = (uint*)num;
-        *(((int*)bits)) = (int)((uint)(*(((int*)bits))) & 2147483647U);
+        *bits &= 2147483647U;
     }
     
     internal static float cosf(float _X) {
@@ -149,9 +149,9 @@ internal partial class Module1 {
     /// The low 7 bits and bits 22..30 are discarded.
     /// </summary>
     internal static unsafe void lrad_to_irad(l_rad_pos* p_lrad, i_rad_pos* p_irad) {
-        *(short*)p_irad = (short)((short)(*(int*)p_lrad >> 7) & 32767);
+        *(short*)p_irad = (short)((*(int*)p_lrad >> 7) & 32767);
         *(short*)p_irad = (short)(*(short*)p_irad | (short)((*(int*)p_lrad >> 16) & 32768));
-        *(short*)((byte*)p_irad + 2) = (short)((short)(*(int*)((byte*)p_lrad + 4) >> 7) & 32767);
+        *(short*)((byte*)p_irad + 2) = (short)((*(int*)((byte*)p_lrad + 4) >> 7) & 32767);
         *(short*)((byte*)p_irad + 2) = (short)(*(short*)((byte*)p_irad + 2) | (short)((*(int*)((byte*)p_lrad + 4) >> 16) & 32768));
     }
     
@@ -233,7 +233,7 @@ internal partial class Module1 {
     internal static unsafe short is_within_lcl_dist(l_rad_pos* p_cpos, l_rad_pos* p_wpos, l_rad_pos* p_rel_pos, int box_half_side_dist_mask) {
         // The current position is copied into the result first because lrad_diff overwrites its
         // first argument, and p_cpos must stay unchanged.
-        memcpy(((void*)(p_rel_pos)), ((void*)(p_cpos)), 8U);
+        memcpy(p_rel_pos, p_cpos, (uint)sizeof(l_rad_pos));
         lrad_diff(p_rel_pos, p_wpos);
         lrad_abs(p_rel_pos);
         short within;
