@@ -92,10 +92,10 @@ internal partial class Module1 {
         lat_long_to_radians(((lat_long*)((byte*)geo + 8)), mode, ((double*)((byte*)rad + 8)));
         // The hemisphere letter is applied after conversion: 'S' negates latitude and 'E' negates
         // longitude, so north and west come out positive.
-        if (*(sbyte*)((byte*)geo + 6) == 83) {
+        if (*(sbyte*)((byte*)geo + 6) == 'S') {
             *((double*)(rad)) = (-(*((double*)(rad))));
         }
-        if (*(sbyte*)((byte*)geo + 14) == 69) {
+        if (*(sbyte*)((byte*)geo + 14) == 'E') {
             *(double*)((byte*)rad + 8) = -*(double*)((byte*)rad + 8);
         }
     }
@@ -119,14 +119,14 @@ internal partial class Module1 {
     internal static unsafe void pos_radians_to_geo(d_rad_pos* p_pos, geo_position* ll, short mode) {
         sbyte latHemisphere;
         if (*((double*)(p_pos)) >= 0)
-            latHemisphere = 78;
-        else latHemisphere = 83;
+            latHemisphere = (sbyte)'N';
+        else latHemisphere = (sbyte)'S';
         *(sbyte*)((byte*)ll + 6) = latHemisphere;
         radians_to_lat_long(((lat_long*)(ll)), *((double*)(p_pos)), mode);
         sbyte lonHemisphere;
         if (*(double*)((byte*)p_pos + 8) >= 0)
-            lonHemisphere = 87;
-        else lonHemisphere = 69;
+            lonHemisphere = (sbyte)'W';
+        else lonHemisphere = (sbyte)'E';
         *(sbyte*)((byte*)ll + 14) = lonHemisphere;
         radians_to_lat_long(((lat_long*)((byte*)ll + 8)), *(double*)((byte*)p_pos + 8), mode);
     }
@@ -254,7 +254,7 @@ internal partial class Module1 {
         if (length != 0) {
             str = p_str + length - 1;
             while (str >= p_str) {
-                if (*str == 32) {
+                if (*str == ' ') {
                     *str = 0;
                 }
                 else {
